@@ -80,7 +80,7 @@ public class Nav_SoapGun : MonoBehaviour {
 				{
 					GetComponent<AudioSource> ().Play ();
 					GameObject bubble = Instantiate(bubblePrefab, new Vector2(transform.position.x+posOut,transform.position.y), Quaternion.identity) as GameObject;
-					rndX = Random.Range(rndYMin, rndXMax);
+					rndX = Random.Range(rndXMin, rndXMax);
 					rndY = Random.Range(rndYMin, rndYMax);
 					// With rndX 0.2 and rndY 0.3, an unturned gun gives velocity (2.5+0.2,
 					// 1.5+0.3) = (2.7, 1.8).
@@ -100,7 +100,7 @@ public class Nav_SoapGun : MonoBehaviour {
 				{
 					timer = timerInterval;
 					GameObject bubble = Instantiate(bubblePrefab, new Vector2(transform.position.x+posOut,transform.position.y), Quaternion.identity) as GameObject;
-					rndX = Random.Range(rndYMin, rndXMax);
+					rndX = Random.Range(rndXMin, rndXMax);
 					rndY = Random.Range(rndYMin, rndYMax);
 					bubble.GetComponent<Rigidbody2D>().velocity= new Vector2(bubDirection+rndX, 1.5f+rndY);
 					Destroy(bubble, 5f);
