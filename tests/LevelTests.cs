@@ -211,7 +211,7 @@ public class LevelTests : GameTest
         Assert.False(GameObject.Find("Spout_sad").GetComponent<SpriteRenderer>().enabled);
         Assert.True(GameObject.Find("flash").GetComponent<SpriteRenderer>().enabled);
         Host.Steps(11);
-        Assert.True(Lm.LevelReplayed);
+        Assert.True(Lm && Lm.LevelReplayed);
         Assert.True(GameObject.Find("Puppy"));
     }
 }

@@ -60,21 +60,23 @@ public class ToolTests : GameTest
         Assert.True(GameObject.Find("Hint1"));
     }
 
+    static void Fan(bool isCooker)
+    {
+        MainCam();
+        var fan = Solid("fan");
+        With<AudioSource>(fan);
+        Obj("slide", parent: fan.transform);
+        Obj("body", parent: fan.transform);
+        With<Nav_AirRange>(Range(fan.transform, 3));
+        With<Nav_FanTouch>(fan).isCooker = isCooker;
+    }
+
     [Fact]
     public void FanBlowsWhileHeldFollowsItsFingerAndGivesOneGust()
     {
-        Open("HLevel_1", () =>
-        {
-            MainCam();
-            var fan = Solid("fan");
-            With<AudioSource>(fan);
-            Obj("slide", parent: fan.transform);
-            Obj("body", parent: fan.transform);
-            With<Nav_AirRange>(Range(fan.transform, 3));
-        });
+        Open("HLevel_1", () => Fan(false));
         var fan = GameObject.Find("fan");
         var range = GameObject.Find("range");
-        With<Nav_FanTouch>(fan);
         Host.Touch(new Vector3(-6, 0, 0));
         Host.Step();
         Host.Touch(fan.transform.position);
@@ -103,20 +105,11 @@ public class ToolTests : GameTest
     [Fact]
     public void CookerFanHasNoBlade()
     {
-        Open("HLevel_1", () =>
-        {
-            MainCam();
-            var cooker = Solid("cooker");
-            With<AudioSource>(cooker);
-            Obj("a", parent: cooker.transform);
-            Obj("b", parent: cooker.transform);
-            Range(cooker.transform, 3);
-            With<Nav_FanTouch>(cooker).isCooker = true;
-        });
+        Open("HLevel_1", () => Fan(true));
         Host.Touch(Vector3.zero);
         Host.Steps(2);
         Assert.True(On(GameObject.Find("range")));
-        Assert.Equal(0, GameObject.Find("a").transform.eulerAngles.z);
+        Assert.Equal(0, GameObject.Find("slide").transform.eulerAngles.z);
     }
 
     [Fact]
