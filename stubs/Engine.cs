@@ -65,11 +65,10 @@ namespace UnityEngine
             foreach (var c in components.OfType<MonoBehaviour>().ToList()) Host.Send(c, methodName, value);
         }
 
-        static IEnumerable<GameObject> Live => Host.objects.Where(o => !o.destroyed && o.activeInHierarchy);
-        public static GameObject Find(string name) => Live.FirstOrDefault(o => o.name == name);
-        public static GameObject FindWithTag(string tag) => Live.FirstOrDefault(o => o.tag == tag);
+        public static GameObject Find(string name) => Host.Live.FirstOrDefault(o => o.name == name);
+        public static GameObject FindWithTag(string tag) => Host.Live.FirstOrDefault(o => o.tag == tag);
         public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => Live.Where(o => o.tag == tag).ToArray();
+        public static GameObject[] FindGameObjectsWithTag(string tag) => Host.Live.Where(o => o.tag == tag).ToArray();
     }
 
     public class Component : Object

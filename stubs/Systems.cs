@@ -48,8 +48,8 @@ namespace UnityEngine
         public float orthographicSize = 5;
         public Rect rect = new Rect(0, 0, 1, 1);
 
-        public static Camera main => Host.objects
-            .Where(o => !o.destroyed && o.activeInHierarchy && o.tag == "MainCamera")
+        public static Camera main => Host.Live
+            .Where(o => o.tag == "MainCamera")
             .Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c && c.enabled);
 
         float HalfWidth => orthographicSize * Screen.width / Screen.height;
@@ -81,7 +81,7 @@ namespace UnityEngine
         {
             hitInfo = new RaycastHit
             {
-                collider = Host.objects.Where(o => !o.destroyed && o.activeInHierarchy && (layerMask & (1 << o.layer)) != 0)
+                collider = Host.Live.Where(o => (layerMask & (1 << o.layer)) != 0)
                     .SelectMany(o => o.GetComponents<BoxCollider>()).Where(c => c.enabled && c.Contains(ray.origin))
                     .OrderBy(c => c.transform.position.z).FirstOrDefault()
             };

@@ -30,6 +30,15 @@ public abstract class GameTest : IDisposable
         return go;
     }
 
+    /// <summary>A prefab with a body, as the launched objects are.</summary>
+    protected static GameObject Prefab(string name, string tag = "Untagged")
+    {
+        var prefab = Host.Prefab(name);
+        prefab.tag = tag;
+        prefab.AddComponent<Rigidbody2D>();
+        return prefab;
+    }
+
     protected static T With<T>(GameObject go) where T : Component, new() => go.AddComponent<T>();
 
     protected static GameObject MainCam(float x = 0, float y = 0, string name = "Main Camera")

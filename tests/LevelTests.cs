@@ -78,8 +78,7 @@ public class LevelTests : GameTest
         Play(() =>
         {
             var launcher = With<RocketLauncher>(Obj("launcher", 3, 2));
-            launcher.bullet = Host.Prefab("missile");
-            launcher.bullet.AddComponent<Rigidbody2D>();
+            launcher.bullet = Prefab("missile");
             launcher.bullet.AddComponent<rocketExplode>().explodeEffect = Host.Prefab("boom");
             launcher.launchingTime = 2; launcher.initVerVelocity = 3; launcher.destructionTime = 1;
         });

@@ -13,14 +13,6 @@ public class ToolTests : GameTest
         return range;
     }
 
-    static GameObject Prefab(string name, string tag = "Untagged")
-    {
-        var prefab = Host.Prefab(name);
-        prefab.tag = tag;
-        prefab.AddComponent<Rigidbody2D>();
-        return prefab;
-    }
-
     static bool On(GameObject go) => go.GetComponent<BoxCollider2D>().enabled && go.GetComponent<SpriteRenderer>().enabled;
 
     static void Hint()
