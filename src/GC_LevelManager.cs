@@ -36,6 +36,15 @@ public class GC_LevelManager : MonoBehaviour
         IsMuted = PlayerPrefs.GetInt("IsMuted") == 1;
         celebrationMuted = PlayerPrefs.GetInt("celebrationMuted") == 1;
         PrefarredHand = PlayerPrefs.GetInt("PrefHand");
+        UnlockFirstLevels();
+    }
+
+    // Levels 1-3 are open from the first start; a best score already kept under the key stays.
+    void UnlockFirstLevels()
+    {
+        for (int i = 1; i <= 3; i++)
+            if (!PlayerPrefs.HasKey("HLevel_" + i + "_Unlocked"))
+                PlayerPrefs.SetInt("HLevel_" + i + "_Unlocked", 1);
     }
 
     void Update()
@@ -183,9 +192,16 @@ public class GC_LevelManager : MonoBehaviour
         PlayerPrefs.SetInt("celebrationMuted", celebrationMuted ? 1 : 0);
     }
 
+    // Clears the saved progress; the settings held here stay saved and levels 1-3 open again.
     public void ResetGame()
     {
         PlayerPrefs.DeleteAll();
+        IsMuted = muted;
+        PlayerPrefs.SetInt("PrefHand", PrefarredHand);
+        PlayerPrefs.SetInt("celebrationMuted", celebrationMuted ? 1 : 0);
+        if (CelebrationRecorded)
+            PlayerPrefs.SetInt("celebrationRecorded", 1);
+        UnlockFirstLevels();
     }
 
     // Detached first: parented to a camera of this scene, the manager would be unloaded with it.

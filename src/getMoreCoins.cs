@@ -53,7 +53,7 @@ public class getMoreCoins : MonoBehaviour {
 		// granted once per finished view.
 		if (Advertisement.isShowing == false && adResult.Equals("Finished")) {
 			GetComponent<AudioSource> ().Play ();
-			balance += 1000;
+			balance = PlayerPrefs.GetInt("Coins") + 1000;
 			PlayerPrefs.SetInt("Coins",balance);
 			GameObject.Find("totalCoins").GetComponent<TextMesh> ().text = string.Empty + balance;
 			adResult = string.Empty;

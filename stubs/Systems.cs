@@ -115,17 +115,20 @@ namespace UnityEngine
         public static void Log(object message) { }
     }
 
-    /// <summary>Device stand-in: one microphone; a recording gives a clip of the asked length.</summary>
+    /// <summary>Device stand-in: one microphone; a recording gives a clip of the asked length and,
+    /// unless it loops, stops by itself once that length has passed in game time.</summary>
     public static class Microphone
     {
         internal static bool recording;
+        static float stop;
         public static string[] devices => new[] { "Microphone" };
         public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency)
         {
             recording = true;
+            stop = loop ? float.MaxValue : Time.time + lengthSec;
             return new AudioClip { name = "Microphone", length = lengthSec };
         }
-        public static bool IsRecording(string deviceName) => recording;
+        public static bool IsRecording(string deviceName) => recording && Time.time < stop;
         public static void End(string deviceName) => recording = false;
     }
 }

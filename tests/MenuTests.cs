@@ -66,8 +66,9 @@ public class MenuTests : GameTest
         PlayerPrefs.SetInt("HLevel_7", 2);
         Open("Level_Menu", LevelMenu);
         var menu = Camera.main.GetComponent<Btn_LevelsMenu>();
-        menu.golden = new Sprite(); menu.s_3_2 = new Sprite();
+        menu.golden = new Sprite(); menu.s_3_2 = new Sprite(); menu.s_3_0 = new Sprite();
         Host.Step();
+        Assert.Same(menu.s_3_0, GameObject.Find("3").GetComponent<SpriteRenderer>().sprite);
         Assert.Same(menu.golden, GameObject.Find("Badge2").GetComponent<SpriteRenderer>().sprite);
         Assert.Equal(Grey, Tint("4"));
         Assert.Equal(Color.white, Tint("7"));
@@ -129,7 +130,7 @@ public class MenuTests : GameTest
     {
         Open("Options", Options);
         Host.Step();
-        Assert.Null(GameObject.Find("GUI Rec1"));
+        Assert.True(GameObject.Find("GUI Rec1"));
         Assert.Equal(Grey, Tint("playRec"));
         Tap(GameObject.Find("mic"));
         Assert.True(Microphone.IsRecording(null));
@@ -145,24 +146,28 @@ public class MenuTests : GameTest
         Tap(GameObject.Find("credits"));
         Assert.Equal("Credits", Application.loadedLevelName);
 
-        for (int i = 1; i <= 3; i++) PlayerPrefs.SetInt("HLevel_" + i + "_Unlocked", 1);
+        PlayerPrefs.SetInt("HLevel_2_Unlocked", 4500);   // a best score: level 2 was won
         Lm.ActiveLevel = "Options";
         Host.Steps(2);
-        Assert.True(GameObject.Find("GUI Rec1"));
+        Assert.Null(GameObject.Find("GUI Rec1"));
         Assert.Same(Camera.main.GetComponent<Btn_Options>().greenMic, GameObject.Find("mic").GetComponent<SpriteRenderer>().sprite);
     }
 
     [Fact]
-    public void ResetYesClearsProgressAndNoOnlyComesBack()
+    public void ResetYesClearsProgressKeepsSettingsAndNoOnlyComesBack()
     {
         Open("Options", Options);
-        PlayerPrefs.SetInt("HLevel_2_Unlocked", 1);
+        PlayerPrefs.SetInt("HLevel_5_Unlocked", 1);
+        PlayerPrefs.SetInt("HLevel_2_Unlocked", 4500);
+        Lm.IsMuted = true;
+        PlayerPrefs.SetInt("PrefHand", Lm.PrefarredHand = 1);
         Camera.main.transform.position = new Vector3(30, 0, -10);
         Tap(GameObject.Find("no"));
         Assert.Equal(new Vector3(0, 0, -10), Camera.main.transform.position);
-        Assert.True(Lm.GetUnlockedLevel("HLevel_2_Unlocked"));
+        Assert.True(Lm.GetUnlockedLevel("HLevel_5_Unlocked"));
         Tap(GameObject.Find("yes"));
-        Assert.False(Lm.GetUnlockedLevel("HLevel_2_Unlocked"));
+        Assert.False(Lm.GetUnlockedLevel("HLevel_5_Unlocked"));
+        Assert.Equal(new[] { 1, 1, 1 }, new[] { "IsMuted", "PrefHand", "HLevel_2_Unlocked" }.Select(PlayerPrefs.GetInt));
     }
 
     [Fact]

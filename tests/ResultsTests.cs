@@ -76,6 +76,12 @@ public class ResultsTests : GameTest
     {
         Win(5, 0);
         Click(GameObject.Find("mic"));
+        Click(GameObject.Find("next"));   // left while recording: that recording is lost
+        Host.Steps(160);
+        Assert.False(Lm.CelebrationRecorded);
+        Host.Load("Transition_Menu");
+        Host.Step();
+        Click(GameObject.Find("mic"));
         Host.Steps(160);
         Assert.True(Lm.CelebrationRecorded);
         Click(GameObject.Find("playRec"));

@@ -48,11 +48,12 @@ public class StoreTests : GameTest
     }
 
     [Fact]
-    public void AWatchedAdvertPaysAThousandCoinsOnce()
+    public void AWatchedAdvertPaysAThousandCoinsOnceOnTheCoinsLeft()
     {
-        PlayerPrefs.SetInt("Coins", 50);
+        PlayerPrefs.SetInt("Coins", 1050);
         Open("Store", Store);
         Host.Step();
+        Click(GameObject.Find("buyDouble"));
         Click(GameObject.Find("freeCoins"));
         Host.Steps(3);
         Assert.Equal(1, Host.AdvertsShown);
