@@ -119,16 +119,15 @@ namespace UnityEngine
     /// unless it loops, stops by itself once that length has passed in game time.</summary>
     public static class Microphone
     {
-        internal static bool recording;
-        static float stop;
+        // Game time at which the recording stops; 0 while none runs.
+        internal static float stop;
         public static string[] devices => new[] { "Microphone" };
         public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency)
         {
-            recording = true;
             stop = loop ? float.MaxValue : Time.time + lengthSec;
             return new AudioClip { name = "Microphone", length = lengthSec };
         }
-        public static bool IsRecording(string deviceName) => recording && Time.time < stop;
-        public static void End(string deviceName) => recording = false;
+        public static bool IsRecording(string deviceName) => Time.time < stop;
+        public static void End(string deviceName) => stop = 0;
     }
 }
