@@ -39,6 +39,8 @@ public class BoyCollider : MonoBehaviour {
 
             // Hiding the ninja
             gameObject.GetComponent<SpriteRenderer>().enabled = false;
+            // his collider goes too, so a later touch does not end the level again
+            GetComponent<Collider2D>().enabled = false;
 
             //get reward
             GC_LevelManager.lvlManager.UnlockNextLevel(GC_LevelManager.lvlManager.ActiveLevel);

@@ -200,7 +200,7 @@ public class GC_TransitionMenu : MonoBehaviour {
 
             }
 
-            else if (counted)
+            else if (counted || bonus == 0)
             {
                 bonusPts.GetComponent<TextMesh>().text = "+" + bonus;
                 timeBool = false;

@@ -26,8 +26,8 @@ public class GoBack : MonoBehaviour {
 		         GC_LevelManager.lvlManager.LoadStartMenu();
 		}
         
-        // Any hover also resumes a paused game, so leaving a paused level never keeps time frozen.
-        if (Time.timeScale == 0)
+        // The click also resumes a paused game, so leaving a paused level never keeps time frozen.
+        if (Input.GetMouseButtonDown(0) && Time.timeScale == 0)
         {
             Time.timeScale = 1;
         }

@@ -27,7 +27,7 @@ public class Nav_FanTouch : MonoBehaviour {
         if (Time.timeScale == 0)
             return;
 
-        if (Input.touchCount > 0)
+        if (Input.touchCount > 0 || touched)
         {
             Ray wayPoint = new Ray();
             RaycastHit2D hit = new RaycastHit2D();
@@ -41,7 +41,7 @@ public class Nav_FanTouch : MonoBehaviour {
                 touchId = 1;
             }
 
-            else if (Input.touches[0].phase == TouchPhase.Began)
+            else if (Input.touchCount > 0 && Input.touches[0].phase == TouchPhase.Began)
             {
                 Touch touch = Input.GetTouch(0);
                 wayPoint = Camera.main.ScreenPointToRay(touch.position);
@@ -67,7 +67,7 @@ public class Nav_FanTouch : MonoBehaviour {
 
             // Every held frame re-enables the collider and spins the blade 15 degrees, in
             // FixedUpdate so the spin follows the physics rate.
-            if (touched && (Input.GetTouch(fingerId).phase == TouchPhase.Stationary || Input.GetTouch(fingerId).phase == TouchPhase.Moved))
+            if (touched && fingerId < Input.touchCount && (Input.GetTouch(fingerId).phase == TouchPhase.Stationary || Input.GetTouch(fingerId).phase == TouchPhase.Moved))
             {
                 fanRange.GetComponent<BoxCollider2D>().enabled = true;
 
@@ -78,7 +78,7 @@ public class Nav_FanTouch : MonoBehaviour {
                     GetComponent<AudioSource>().Play();
             }
 
-            if (touched && Input.touches[fingerId].phase == TouchPhase.Ended)
+            if (touched && (fingerId >= Input.touchCount || Input.touches[fingerId].phase == TouchPhase.Ended))
             {
                 fanRange.GetComponent<BoxCollider2D>().enabled = false;
                 fanRange.GetComponent<SpriteRenderer>().enabled = false;

@@ -30,7 +30,7 @@ public class Nav_Hood : MonoBehaviour {
         if (Time.timeScale == 0)
             return;
 
-        if (Input.touchCount > 0)
+        if (Input.touchCount > 0 || touched)
         {
             Ray wayPoint = new Ray();
             RaycastHit2D hit = new RaycastHit2D();
@@ -44,7 +44,7 @@ public class Nav_Hood : MonoBehaviour {
                 touchId = 1;
             }
 
-            else if (Input.touches[0].phase == TouchPhase.Began)
+            else if (Input.touchCount > 0 && Input.touches[0].phase == TouchPhase.Began)
             {
                 Touch touch = Input.GetTouch(0);
                 wayPoint = Camera.main.ScreenPointToRay(touch.position);
@@ -72,14 +72,14 @@ public class Nav_Hood : MonoBehaviour {
                 GameObject.Find(name + "Wings").transform.Rotate(new Vector3(0, 0, 15));
             }
 
-            if (touched && (Input.GetTouch(fingerId).phase == TouchPhase.Stationary || Input.GetTouch(fingerId).phase == TouchPhase.Moved))
+            if (touched && fingerId < Input.touchCount && (Input.GetTouch(fingerId).phase == TouchPhase.Stationary || Input.GetTouch(fingerId).phase == TouchPhase.Moved))
             {
                 GameObject.Find(name + "Range").GetComponent<BoxCollider2D>().enabled = true;
                 GameObject.Find(name + "Wings").transform.Rotate(new Vector3(0, 0, 15));
             }
             // On release the range stops, the sprite switches back and the off sound replaces the
             // on sound.
-            if (touched && Input.GetTouch(fingerId).phase == TouchPhase.Ended)
+            if (touched && (fingerId >= Input.touchCount || Input.GetTouch(fingerId).phase == TouchPhase.Ended))
             {
                 GameObject.Find(name + "Range").GetComponent<BoxCollider2D>().enabled = false;
                 gameObject.GetComponent<SpriteRenderer>().sprite = Off;

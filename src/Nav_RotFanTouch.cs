@@ -89,7 +89,7 @@ public class Nav_RotFanTouch : MonoBehaviour {
 		}
 
 
-		if(touched)
+		if(touched && fingerId < Input.touchCount)
 		{
 			Touch touch = Input.GetTouch(fingerId);
 			if (touch.phase == TouchPhase.Stationary)
@@ -103,7 +103,7 @@ public class Nav_RotFanTouch : MonoBehaviour {
 			}
 		}
 
-		if (touched &&Input.touches[fingerId].phase == TouchPhase.Ended)
+		if (touched && (fingerId >= Input.touchCount || Input.touches[fingerId].phase == TouchPhase.Ended))
 		{
 			fanRange.GetComponent<BoxCollider2D>().enabled=false;
 			fanRange.GetComponent<SpriteRenderer>().enabled =false;
@@ -170,7 +170,7 @@ public class Nav_RotFanTouch : MonoBehaviour {
 	private IEnumerator RotateFan (float toAngle)
 	{
 
-		if (rotating) yield return null;
+		while (rotating) yield return null;
 
 		rotating = true;
 		Vector3 currEuler = transform.eulerAngles;
@@ -207,6 +207,7 @@ public class Nav_RotFanTouch : MonoBehaviour {
 		fanePress.transform.localPosition= 	new Vector3(pressLocalPos.x, pressLocalPos.y, -1f*pressLocalPos.z);
 		pressLocalPos = fanePress.transform.localPosition;
 		fanRange.GetComponent<Nav_AirRange> ().vRight *= -1f;
+		rotating = false;
 
 
 	}

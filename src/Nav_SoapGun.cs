@@ -89,7 +89,7 @@ public class Nav_SoapGun : MonoBehaviour {
 				}
 			}
 		}
-		if(touched)
+		if(touched && fingerId < Input.touchCount)
 		{
 			if (Input.GetTouch(fingerId).phase == TouchPhase.Stationary || Input.GetTouch(fingerId).phase == TouchPhase.Began)
 			{
@@ -108,7 +108,7 @@ public class Nav_SoapGun : MonoBehaviour {
 			}
 		}
 
-		if (touched &&Input.touches[fingerId].phase == TouchPhase.Ended)
+		if (touched && (fingerId >= Input.touchCount || Input.touches[fingerId].phase == TouchPhase.Ended))
 		{
 
 			GetComponent<AudioSource> ().Stop ();

@@ -33,7 +33,7 @@ public class Nav_SoapMove : MonoBehaviour {
 	}
 	void OnCollisionExit2D (Collision2D other)
 	{
-		if (other.gameObject.tag == "Bubble") {
+		if (other.gameObject == PIB) {
 			onSoap = false;
 		}
 	}

@@ -59,6 +59,7 @@ public class Nav_Sponge : MonoBehaviour {
 				GameObject.Find(name+"Soap").transform.localScale = newScale;
 				GameObject.Find (name + "Soap").GetComponent<SpriteRenderer> ().color = new Color (1f, 1f, 1f, 1f);
 				GameObject.Find(name+"Soap").GetComponent<SpriteRenderer>().enabled = false;
+				GameObject.Find(name+"Soap").GetComponent<BoxCollider2D>().enabled = false;
 				faded =false;
 				squeezed=false;
 				OpacityTimer= 4f;
@@ -89,6 +90,11 @@ public class Nav_Sponge : MonoBehaviour {
 			{
 				fingerId=touchId;
 				touched=true;
+				// A new press stops a fade that is running and shows the soap opaque again.
+				squeezed=false;
+				OpacityTimer= 4f;
+				alpha=1f;
+				GameObject.Find (name + "Soap").GetComponent<SpriteRenderer> ().color = new Color (1f, 1f, 1f, 1f);
 				// Starting from the current scale lets a new press keep growing soap that is still
 				// visible.
 				newScale = GameObject.Find(name+"Soap").transform.localScale;
@@ -116,7 +122,7 @@ public class Nav_Sponge : MonoBehaviour {
 				}
 			}
 		}
-		if(touched)
+		if(touched && fingerId < Input.touchCount)
 		{
 			Touch touch = Input.GetTouch(fingerId);
 			if (touch.phase == TouchPhase.Stationary 
@@ -147,8 +153,7 @@ public class Nav_Sponge : MonoBehaviour {
 
 		if(touched)
 		{
-			Touch touch = Input.GetTouch(fingerId);
-			if (touch.phase == TouchPhase.Ended)
+			if (fingerId >= Input.touchCount || Input.GetTouch(fingerId).phase == TouchPhase.Ended)
 			{
 				touched=false;
 				// squeezed only starts the fade; the soap keeps its grown scale until the fade

@@ -71,7 +71,7 @@ public class Nav_VacTouch : MonoBehaviour {
 				vacEffect.GetComponent<Animator>().enabled=true;
 			}
 		}
-		if(touched)
+		if(touched && fingerId < Input.touchCount)
 		{
 			Touch touch = Input.GetTouch(fingerId);
 			if (touch.phase == TouchPhase.Stationary 
@@ -86,8 +86,7 @@ public class Nav_VacTouch : MonoBehaviour {
 		
 		if(touched)
 		{
-			Touch touch = Input.GetTouch(fingerId);
-			if(touch.phase == TouchPhase.Ended)
+			if(fingerId >= Input.touchCount || Input.GetTouch(fingerId).phase == TouchPhase.Ended)
 			{
 				vacRange.GetComponent<BoxCollider2D>().enabled=false;
 				gameObject.GetComponent<SpriteRenderer>().sprite = Off;

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Store tile for the destroy power-up: tinted while the balance does not exceed the cost, and a
+/// Store tile for the destroy power-up: tinted while the balance is below the cost, and a
 /// click buys one when coins allow.
 /// </summary>
 public class storeDis : MonoBehaviour
@@ -18,9 +18,9 @@ public class storeDis : MonoBehaviour
     {
         balance = PlayerPrefs.GetInt("Coins");
 
-        // Tinted when the cost equals the balance too, although the purchase check below accepts
-        // an equal balance.
-        if (destroyCost >= balance)
+        // Tinted only while the balance is below the cost, as the purchase check below accepts an
+        // equal balance.
+        if (destroyCost > balance)
         {
             GetComponent<Renderer>().material.color = color;
         }
@@ -35,9 +35,9 @@ public class storeDis : MonoBehaviour
     {
 
 
-        // Only ever sets the tint, never clears it, and reads the cached balance, so the tile
-        // changes only after a purchase here.
-        if (destroyCost >= balance)
+        // Only ever sets the tint, never clears it; reads stored coins every frame, so a purchase
+        // on any store tile is seen.
+        if (destroyCost > PlayerPrefs.GetInt("Coins"))
         {
             GetComponent<Renderer>().material.color = color;
         }

@@ -18,7 +18,7 @@ public class storeDouble : MonoBehaviour
     {
         balance = PlayerPrefs.GetInt("Coins");
 
-        if (doubleCost >= balance)
+        if (doubleCost > balance)
         {
             GetComponent<Renderer>().material.color = color;
         }
@@ -33,7 +33,7 @@ public class storeDouble : MonoBehaviour
     {
         // Reads stored coins every frame, so this tile greys out after buying from any other store
         // tile.
-        if (doubleCost >= PlayerPrefs.GetInt("Coins"))
+        if (doubleCost > PlayerPrefs.GetInt("Coins"))
         {
             GetComponent<Renderer>().material.color = color;
         }

@@ -2,8 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Store tile for the magnet power-up, costing 500 coins; tinted while coins are at or below the
-/// cost.
+/// Store tile for the magnet power-up, costing 500 coins; tinted while coins are below the cost.
 /// </summary>
 public class storeMag : MonoBehaviour
 {
@@ -18,7 +17,7 @@ public class storeMag : MonoBehaviour
     {
         balance = PlayerPrefs.GetInt("Coins");
 
-        if (magnetCost >= balance)
+        if (magnetCost > balance)
         {
             GetComponent<Renderer>().material.color = color;
         }
@@ -31,9 +30,8 @@ public class storeMag : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Checks the cached balance, which only this tile's clicks refresh, and never restores
-        // white.
-        if (magnetCost >= balance)
+        // Checks the stored coins, which a purchase on any tile lowers, and never restores white.
+        if (magnetCost > PlayerPrefs.GetInt("Coins"))
         {
             GetComponent<Renderer>().material.color = color;
         }

@@ -168,7 +168,7 @@ public class LevelTests : GameTest
     {
         Play(() =>
         {
-            var boy = With<SpriteRenderer>(Obj("boy", 3)).gameObject;
+            var boy = With<SpriteRenderer>(Solid("boy", 3)).gameObject;
             boy.transform.localScale = new Vector3(2.5f, 2.5f, 1);
             With<BoyCollider>(boy).Celebrate = Host.Prefab("Celebrate");
         });

@@ -226,8 +226,9 @@ public class MenuTests : GameTest
         Time.timeScale = 0;
         Host.Hover(Vector3.zero);
         Host.Step();
-        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(0, Time.timeScale);
         Click(GameObject.Find("back"));
         Assert.Equal("Start_Menu", Application.loadedLevelName);
+        Assert.Equal(1, Time.timeScale);
     }
 }

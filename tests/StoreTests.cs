@@ -26,20 +26,20 @@ public class StoreTests : GameTest
     }
 
     [Fact]
-    public void TilesBuyWhileCoinsLastAndTintAtOrBelowTheirCost()
+    public void TilesBuyWhileCoinsLastAndTintBelowTheirCost()
     {
         PlayerPrefs.SetInt("Coins", 1000);
         Open("Store", Store);
         Host.Step();
         Color tinted = new Color32(227, 200, 167, 255);
-        Assert.Equal(tinted, Tint("buyDouble"));
+        Assert.Equal(Color.white, Tint("buyDouble"));
         Assert.Equal(Color.white, Tint("buyMagnet"));
         Click(GameObject.Find("buyMagnet"));
         Assert.Equal(500, PlayerPrefs.GetInt("Coins"));
         Assert.Equal(1, PlayerPrefs.GetInt("magnet"));
         Assert.Equal("1", Text("numOfmag"));
-        Assert.Equal(tinted, Tint("buyMagnet"));
         Click(GameObject.Find("buyDestroy"));
+        Assert.Equal(tinted, Tint("buyMagnet"));
         Assert.Equal("200", Text("totalCoins"));
         Assert.Equal("1", Text("numOfDes"));
         Click(GameObject.Find("buyDouble"));

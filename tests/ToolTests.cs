@@ -13,6 +13,14 @@ public class ToolTests : GameTest
         return range;
     }
 
+    /// <summary>The finger lifts in a frame with no physics step, so FixedUpdate never sees it end.</summary>
+    static void LiftUnseen(int index = 0)
+    {
+        Host.Lift(index);
+        Host.Step(physics: false);
+        Host.Step();
+    }
+
     static bool On(GameObject go) => go.GetComponent<BoxCollider2D>().enabled && go.GetComponent<SpriteRenderer>().enabled;
 
     static void Hint()
@@ -83,6 +91,11 @@ public class ToolTests : GameTest
         Host.Lift(0);
         Host.Step();
         Assert.False(range.GetComponent<BoxCollider2D>().enabled || fan.GetComponent<AudioSource>().isPlaying);
+        Host.Touch(new Vector3(-6, 0, 0));
+        Host.Touch(fan.transform.position);
+        Host.Step();
+        LiftUnseen(1);
+        Assert.False(range.GetComponent<BoxCollider2D>().enabled);
 
         var air = range.GetComponent<Nav_AirRange>();
         air.vRight = 2; air.vUp = 1; air.Direction = -1;
@@ -124,20 +137,33 @@ public class ToolTests : GameTest
         Host.Steps(2);
         Assert.True(On(GameObject.Find("range")));
         Assert.Equal(30, GameObject.Find("slide").transform.eulerAngles.z);
-        Host.Lift();
-        Host.Step();
-        foreach (var (angle, z, vRight) in new[] { (180f, -.5f, -2f), (0f, .5f, 2f) })
+        LiftUnseen();
+        Assert.False(On(GameObject.Find("range")));
+        void Swipe()
         {
             Host.Touch(fan.transform.position);
             Host.Step();
             Host.MoveTouch(0, new Vector3(0, 3, 0));
             Host.Step();
             Host.Lift();
-            Host.Steps(60);
+        }
+        void Turned(float angle, float z, float vRight)
+        {
             Assert.Equal(angle, fan.transform.eulerAngles.y);
             Assert.Equal(z, GameObject.Find("press").transform.localPosition.z);
             Assert.Equal(vRight, GameObject.Find("range").GetComponent<Nav_AirRange>().vRight);
         }
+        foreach (var (angle, z, vRight) in new[] { (180f, -.5f, -2f), (0f, .5f, 2f) })
+        {
+            Swipe();
+            Host.Steps(60);
+            Turned(angle, z, vRight);
+        }
+        Swipe();
+        Host.Step();
+        Swipe();
+        Host.Steps(120);
+        Turned(0, .5f, 2);
     }
 
     static GameObject TwoSoundTool(string name)
@@ -174,6 +200,10 @@ public class ToolTests : GameTest
         Assert.Same(off, GameObject.Find("hood").GetComponent<SpriteRenderer>().sprite);
         Assert.False(GameObject.Find("hoodRange").GetComponent<BoxCollider2D>().enabled || sounds[0].isPlaying);
         Assert.True(sounds[1].isPlaying);
+        Host.Touch(Vector3.zero);
+        Host.Step();
+        LiftUnseen();
+        Assert.False(GameObject.Find("hoodRange").GetComponent<BoxCollider2D>().enabled);
     }
 
     [Fact]
@@ -197,6 +227,10 @@ public class ToolTests : GameTest
         Host.Step();
         Assert.False(GameObject.Find("vacRange").GetComponent<BoxCollider2D>().enabled || GameObject.Find("effect").GetComponent<SpriteRenderer>().enabled);
         Assert.True(vac.GetComponents<AudioSource>()[1].isPlaying);
+        Host.Touch(Vector3.zero);
+        Host.Step();
+        LiftUnseen();
+        Assert.False(GameObject.Find("vacRange").GetComponent<BoxCollider2D>().enabled);
     }
 
     [Fact]
@@ -231,6 +265,8 @@ public class ToolTests : GameTest
         var back = Assert.Single(GameObject.FindGameObjectsWithTag("Bubble"));
         Assert.Equal(5.5f, back.transform.position.x);
         Assert.Equal(-2.3f, back.GetComponent<Rigidbody2D>().velocity.x, 4);
+        LiftUnseen();
+        Assert.False(GameObject.Find("turned").GetComponent<AudioSource>().isPlaying);
     }
 
     [Fact]
@@ -257,8 +293,12 @@ public class ToolTests : GameTest
         Host.Lift();
         Host.Steps(205);
         Assert.True(soap.GetComponent<SpriteRenderer>().color.a < 1);
+        Host.Touch(Vector3.zero);
         Host.Steps(30);
-        Assert.False(soap.GetComponent<SpriteRenderer>().enabled);
+        Assert.True(On(soap) && soap.GetComponent<SpriteRenderer>().color.a == 1);
+        LiftUnseen();
+        Host.Steps(235);
+        Assert.False(soap.GetComponent<BoxCollider2D>().enabled || soap.GetComponent<SpriteRenderer>().enabled);
         Assert.Equal(.4f, soap.transform.localScale.x);
 
         var bubble = With<Rigidbody2D>(Obj("PIB", 9, 0, "Bubble"));
