@@ -1,4 +1,4 @@
-// Jobs 28-37: the level's objects, the camera, screen fit, and winning and losing a level.
+// The level's objects, the camera, screen fit, and winning and losing a level.
 using System;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Jobs 1-9: the start, the menus, options, credits, sound, hand and reset.
+// The start, the menus, options, credits, sound, hand and reset.
 using System.Linq;
 using UnityEngine;
 using Xunit;

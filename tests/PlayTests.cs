@@ -1,4 +1,4 @@
-// Jobs 7 (in play) and 13-17: the in-play buttons, the power-ups and the HUD.
+// The in-play buttons, the preferred hand's layout in play, the power-ups and the HUD.
 using System;
 using UnityEngine;
 using Xunit;

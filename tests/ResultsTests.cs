@@ -1,4 +1,4 @@
-// Jobs 38-40: the results screen, the recorded celebration and the adverts.
+// The results screen, the recorded celebration and the adverts.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Jobs 10-12: the store's labels, buying power-ups, and coins for a watched advert.
+// The store's labels, buying power-ups, and coins for a watched advert.
 using UnityEngine;
 using Xunit;
 

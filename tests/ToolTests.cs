@@ -1,4 +1,4 @@
-// Jobs 18-27: the launcher, the tutorial hand and the touch tools that move the bubble.
+// The launcher, the tutorial hand and the touch tools that move the bubble.
 using UnityEngine;
 using Xunit;
 
