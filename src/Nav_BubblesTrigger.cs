@@ -19,7 +19,7 @@ public class Nav_BubblesTrigger : MonoBehaviour {
 
         if (Input.touchCount > 0)
         {
-            Ray wayPoint = new Ray();
+            Ray ray = new Ray();
             RaycastHit2D hit = new RaycastHit2D();
 
             // A new second touch is preferred over the first one when both begin in the same
@@ -28,15 +28,15 @@ public class Nav_BubblesTrigger : MonoBehaviour {
             {
 
                 Touch touch = Input.GetTouch(1);
-                wayPoint = Camera.main.ScreenPointToRay(touch.position);
-                hit = Physics2D.GetRayIntersection(wayPoint);
+                ray = Camera.main.ScreenPointToRay(touch.position);
+                hit = Physics2D.GetRayIntersection(ray);
             }
 
             else if (Input.touches[0].phase == TouchPhase.Began)
             {
                 Touch touch = Input.GetTouch(0);
-                wayPoint = Camera.main.ScreenPointToRay(touch.position);
-                hit = Physics2D.GetRayIntersection(wayPoint);
+                ray = Camera.main.ScreenPointToRay(touch.position);
+                hit = Physics2D.GetRayIntersection(ray);
             }
 
 

@@ -6,19 +6,19 @@ using UnityEngine;
 /// </summary>
 public class Nav_FanTouch : MonoBehaviour {
     private bool touched = false;
-    private int touchId;
-    private int fingerId;
-    private GameObject fanRange, fanSlide;
+    private int touchIndex;
+    private int fingerIndex;
+    private GameObject fanRange, fanBlade;
 
     public bool isCooker;
 
 	// Use this for initialization
 	void Start () 
 	{
-        // Child order matters: child 2 is the range, child 0 the slide, which cookers do not have.
+        // Child order matters: child 2 is the range, child 0 the blade, which cookers do not have.
         fanRange = transform.GetChild(2).gameObject;
         if (!isCooker)
-            fanSlide = transform.GetChild(0).gameObject;
+            fanBlade = transform.GetChild(0).gameObject;
 	}
 	
 	// Update is called once per frame
@@ -29,31 +29,31 @@ public class Nav_FanTouch : MonoBehaviour {
 
         if (Input.touchCount > 0 || touched)
         {
-            Ray wayPoint = new Ray();
+            Ray ray = new Ray();
             RaycastHit2D hit = new RaycastHit2D();
 
             if (Input.touchCount > 1 && Input.touches[1].phase == TouchPhase.Began)
             {
 
                 Touch touch = Input.GetTouch(1);
-                wayPoint = Camera.main.ScreenPointToRay(touch.position);
-                hit = Physics2D.GetRayIntersection(wayPoint);
-                touchId = 1;
+                ray = Camera.main.ScreenPointToRay(touch.position);
+                hit = Physics2D.GetRayIntersection(ray);
+                touchIndex = 1;
             }
 
             else if (Input.touchCount > 0 && Input.touches[0].phase == TouchPhase.Began)
             {
                 Touch touch = Input.GetTouch(0);
-                wayPoint = Camera.main.ScreenPointToRay(touch.position);
-                hit = Physics2D.GetRayIntersection(wayPoint);
-                touchId = 0;
+                ray = Camera.main.ScreenPointToRay(touch.position);
+                hit = Physics2D.GetRayIntersection(ray);
+                touchIndex = 0;
             }
 
             if (hit && hit.collider.gameObject.name == name)
             {
-                // fingerId is the touch index, not Touch.fingerId, so it must be remapped when the
+                // fingerIndex is the touch index, not Touch.fingerId, so it must be remapped when the
                 // other touch ends or starts.
-                fingerId = touchId;
+                fingerIndex = touchIndex;
                 touched = true;
                 fanRange.GetComponent<BoxCollider2D>().enabled = true;
                 fanRange.GetComponent<SpriteRenderer>().enabled = true;
@@ -62,23 +62,23 @@ public class Nav_FanTouch : MonoBehaviour {
                     GetComponent<AudioSource>().Play();
 
                 if (!isCooker)
-                    fanSlide.transform.Rotate(new Vector3(0, 0, 15));
+                    fanBlade.transform.Rotate(new Vector3(0, 0, 15));
             }
 
             // Every held frame re-enables the collider and spins the blade 15 degrees, in
             // FixedUpdate so the spin follows the physics rate.
-            if (touched && fingerId < Input.touchCount && (Input.GetTouch(fingerId).phase == TouchPhase.Stationary || Input.GetTouch(fingerId).phase == TouchPhase.Moved))
+            if (touched && fingerIndex < Input.touchCount && (Input.GetTouch(fingerIndex).phase == TouchPhase.Stationary || Input.GetTouch(fingerIndex).phase == TouchPhase.Moved))
             {
                 fanRange.GetComponent<BoxCollider2D>().enabled = true;
 
                 if (!isCooker)
-                    fanSlide.transform.Rotate(new Vector3(0, 0, 15));
+                    fanBlade.transform.Rotate(new Vector3(0, 0, 15));
 
                 if (!GetComponent<AudioSource>().isPlaying)
                     GetComponent<AudioSource>().Play();
             }
 
-            if (touched && (fingerId >= Input.touchCount || Input.touches[fingerId].phase == TouchPhase.Ended))
+            if (touched && (fingerIndex >= Input.touchCount || Input.touches[fingerIndex].phase == TouchPhase.Ended))
             {
                 fanRange.GetComponent<BoxCollider2D>().enabled = false;
                 fanRange.GetComponent<SpriteRenderer>().enabled = false;
@@ -92,10 +92,10 @@ public class Nav_FanTouch : MonoBehaviour {
                 // When touch 0 ends the held finger slides to index 0; when a new touch 0 begins
                 // while touch 1 is held, the fan's finger becomes index 1.
                 if (Input.touches[0].phase == TouchPhase.Ended)
-                    fingerId = 0;
+                    fingerIndex = 0;
 
                 if (Input.touches[0].phase == TouchPhase.Began && Input.touches[1].phase == TouchPhase.Stationary)
-                    fingerId = 1;
+                    fingerIndex = 1;
             }
         }
     }

@@ -12,8 +12,8 @@ public class Nav_Hood : MonoBehaviour {
     public Sprite Off, On;
 
     private bool touched = false;
-    private int touchId;
-    private int fingerId;
+    private int touchIndex;
+    private int fingerIndex;
 
 
 	// Use this for initialization
@@ -32,29 +32,29 @@ public class Nav_Hood : MonoBehaviour {
 
         if (Input.touchCount > 0 || touched)
         {
-            Ray wayPoint = new Ray();
+            Ray ray = new Ray();
             RaycastHit2D hit = new RaycastHit2D();
 
             if (Input.touchCount > 1 && Input.touches[1].phase == TouchPhase.Began)
             {
 
                 Touch touch = Input.GetTouch(1);
-                wayPoint = Camera.main.ScreenPointToRay(touch.position);
-                hit = Physics2D.GetRayIntersection(wayPoint);
-                touchId = 1;
+                ray = Camera.main.ScreenPointToRay(touch.position);
+                hit = Physics2D.GetRayIntersection(ray);
+                touchIndex = 1;
             }
 
             else if (Input.touchCount > 0 && Input.touches[0].phase == TouchPhase.Began)
             {
                 Touch touch = Input.GetTouch(0);
-                wayPoint = Camera.main.ScreenPointToRay(touch.position);
-                hit = Physics2D.GetRayIntersection(wayPoint);
-                touchId = 0;
+                ray = Camera.main.ScreenPointToRay(touch.position);
+                hit = Physics2D.GetRayIntersection(ray);
+                touchIndex = 0;
             }
 
             if (hit && hit.collider.gameObject.name == name)
             {
-                fingerId = touchId;
+                fingerIndex = touchIndex;
                 touched = true;
                 GameObject.Find(name + "Range").GetComponent<BoxCollider2D>().enabled = true;
                 // Cuts an unfinished off sound so the two never overlap when the hood is touched
@@ -72,14 +72,14 @@ public class Nav_Hood : MonoBehaviour {
                 GameObject.Find(name + "Wings").transform.Rotate(new Vector3(0, 0, 15));
             }
 
-            if (touched && fingerId < Input.touchCount && (Input.GetTouch(fingerId).phase == TouchPhase.Stationary || Input.GetTouch(fingerId).phase == TouchPhase.Moved))
+            if (touched && fingerIndex < Input.touchCount && (Input.GetTouch(fingerIndex).phase == TouchPhase.Stationary || Input.GetTouch(fingerIndex).phase == TouchPhase.Moved))
             {
                 GameObject.Find(name + "Range").GetComponent<BoxCollider2D>().enabled = true;
                 GameObject.Find(name + "Wings").transform.Rotate(new Vector3(0, 0, 15));
             }
             // On release the range stops, the sprite switches back and the off sound replaces the
             // on sound.
-            if (touched && (fingerId >= Input.touchCount || Input.GetTouch(fingerId).phase == TouchPhase.Ended))
+            if (touched && (fingerIndex >= Input.touchCount || Input.GetTouch(fingerIndex).phase == TouchPhase.Ended))
             {
                 GameObject.Find(name + "Range").GetComponent<BoxCollider2D>().enabled = false;
                 gameObject.GetComponent<SpriteRenderer>().sprite = Off;
@@ -95,10 +95,10 @@ public class Nav_Hood : MonoBehaviour {
                 // Same index remapping as the fan: the stored index follows the held touch when
                 // the touch order shifts.
                 if (Input.touches[0].phase == TouchPhase.Ended)
-                    fingerId = 0;
+                    fingerIndex = 0;
 
                 if (Input.touches[0].phase == TouchPhase.Began && Input.touches[1].phase == TouchPhase.Stationary)
-                    fingerId = 1;
+                    fingerIndex = 1;
             }
 
 

@@ -22,24 +22,24 @@ public class Nav_RotFanTouch : MonoBehaviour {
 	private bool rotated;
 	private bool rotating;
 	/// <summary>
-	/// touchId is the touch index tested this step; fingerId is the index followed while the fan is
+	/// touchIndex is the touch tested this step; fingerIndex is the touch followed while the fan is
 	/// held.
 	/// </summary>
-	private int touchId;
-	private int fingerId;
+	private int touchIndex;
+	private int fingerIndex;
 	public float ForceMultiplier = 1;
 	private Vector3 pressLocalPos;
 
 	private GameObject fanRange;
-	private GameObject fanSlide;
-	private GameObject fanePress;
+	private GameObject fanBlade;
+	private GameObject fanPress;
 
 	void Start () {
 		// Child order is fixed: 0 is the turning blade, 1 the press part, 2 the air range.
-		fanePress= transform.GetChild(1).gameObject;
-		pressLocalPos = fanePress.transform.localPosition;
+		fanPress= transform.GetChild(1).gameObject;
+		pressLocalPos = fanPress.transform.localPosition;
 		fanRange= transform.GetChild(2).gameObject;
-		fanSlide= transform.GetChild(0).gameObject;
+		fanBlade= transform.GetChild(0).gameObject;
 
 
 
@@ -52,28 +52,28 @@ public class Nav_RotFanTouch : MonoBehaviour {
 		if(Input.touchCount > 0)
 		{
 			Ray ray = new Ray();
-			RaycastHit2D targetObject = new RaycastHit2D();
+			RaycastHit2D hit = new RaycastHit2D();
 
 			// The second touch is checked first, so if both touches begin in the same step only
 			// index 1 is tested.
 			if (Input.touchCount > 1 && Input.touches[1].phase == TouchPhase.Began)
 			{ //detecting touch1
 				ray = Camera.main.ScreenPointToRay(Input.GetTouch(1).position);
-				targetObject = Physics2D.GetRayIntersection(ray);
-				touchId=1;
+				hit = Physics2D.GetRayIntersection(ray);
+				touchIndex=1;
 			}
 
 			else if (Input.touches[0].phase == TouchPhase.Began)
 			{ //detecting touch0
 				ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
-				targetObject = Physics2D.GetRayIntersection(ray);
-				touchId=0;
+				hit = Physics2D.GetRayIntersection(ray);
+				touchIndex=0;
 			}
 
 			// The match is by name, so another object with the same name also turns this fan on.
-			if (targetObject && targetObject.collider.gameObject.name == this.name)
+			if (hit && hit.collider.gameObject.name == this.name)
 			{
-				fingerId=touchId;
+				fingerIndex=touchIndex;
 				touched=true;
 				fanRange.GetComponent<BoxCollider2D>().enabled=true;
 				fanRange.GetComponent<SpriteRenderer>().enabled =true;
@@ -84,18 +84,18 @@ public class Nav_RotFanTouch : MonoBehaviour {
 				}
 				// The 15 degree turn is per physics step, not scaled by time, so the spin rate
 				// follows the fixed timestep.
-				fanSlide.transform.Rotate(new Vector3(0, 0, 15));
+				fanBlade.transform.Rotate(new Vector3(0, 0, 15));
 			}
 		}
 
 
-		if(touched && fingerId < Input.touchCount)
+		if(touched && fingerIndex < Input.touchCount)
 		{
-			Touch touch = Input.GetTouch(fingerId);
+			Touch touch = Input.GetTouch(fingerIndex);
 			if (touch.phase == TouchPhase.Stationary)
 			{
 				fanRange.GetComponent<BoxCollider2D>().enabled=true;
-				fanSlide.transform.Rotate(new Vector3(0, 0, 15));
+				fanBlade.transform.Rotate(new Vector3(0, 0, 15));
 				if (!GetComponent<AudioSource>().isPlaying)
 				{
 					GetComponent<AudioSource> ().Play ();
@@ -103,7 +103,7 @@ public class Nav_RotFanTouch : MonoBehaviour {
 			}
 		}
 
-		if (touched && (fingerId >= Input.touchCount || Input.touches[fingerId].phase == TouchPhase.Ended))
+		if (touched && (fingerIndex >= Input.touchCount || Input.touches[fingerIndex].phase == TouchPhase.Ended))
 		{
 			fanRange.GetComponent<BoxCollider2D>().enabled=false;
 			fanRange.GetComponent<SpriteRenderer>().enabled =false;
@@ -115,16 +115,16 @@ public class Nav_RotFanTouch : MonoBehaviour {
 		if(touched)
 		{
 			// When touch 0 ends while two are down, the remaining touch becomes index 0 on the
-			// next frame, so fingerId moves to follow it.
+			// next frame, so fingerIndex moves to follow it.
 			if (Input.touchCount > 1)
 			{
 				if (Input.touches[0].phase == TouchPhase.Ended)
 				{
-					fingerId=0;
+					fingerIndex=0;
 				}
 				if (Input.touches[0].phase == TouchPhase.Began && Input.touches[1].phase == TouchPhase.Stationary)
 				{ 
-					fingerId=1;
+					fingerIndex=1;
 				}
 			}
 		}
@@ -204,8 +204,8 @@ public class Nav_RotFanTouch : MonoBehaviour {
 
 		// Negating local z, for example 0.5 to -0.5, and storing it means the next swipe flips it
 		// back.
-		fanePress.transform.localPosition= 	new Vector3(pressLocalPos.x, pressLocalPos.y, -1f*pressLocalPos.z);
-		pressLocalPos = fanePress.transform.localPosition;
+		fanPress.transform.localPosition= 	new Vector3(pressLocalPos.x, pressLocalPos.y, -1f*pressLocalPos.z);
+		pressLocalPos = fanPress.transform.localPosition;
 		fanRange.GetComponent<Nav_AirRange> ().vRight *= -1f;
 		rotating = false;
 

@@ -12,8 +12,8 @@ public class Nav_SoapGun : MonoBehaviour {
 	private float timerInterval = 0.3f;
 	private float timer;
 	private bool touched;
-	private int touchId;
-	private int fingerId;
+	private int touchIndex;
+	private int fingerIndex;
 	private float bubDirection = 2.5f;
 	private float posOut = 0.5f;
 	public GameObject bubblePrefab;
@@ -52,29 +52,29 @@ public class Nav_SoapGun : MonoBehaviour {
 		if(Input.touchCount > 0)
 		{
 			Ray ray = new Ray();
-			RaycastHit2D targetObject = new RaycastHit2D();
+			RaycastHit2D hit = new RaycastHit2D();
 
 			if (Input.touchCount > 1 && Input.touches[1].phase == TouchPhase.Began)
 			{ //detecting touch1
 				ray = Camera.main.ScreenPointToRay(Input.GetTouch(1).position);
-				targetObject = Physics2D.GetRayIntersection(ray);
-				touchId=1;
+				hit = Physics2D.GetRayIntersection(ray);
+				touchIndex=1;
 			}
 			
 			else if (Input.touches[0].phase == TouchPhase.Began)
 			{ //detecting touch0
 				ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
-				targetObject = Physics2D.GetRayIntersection(ray);
-				touchId=0;
+				hit = Physics2D.GetRayIntersection(ray);
+				touchIndex=0;
 			}
 
 
 
 
 
-			if (targetObject && targetObject.collider.gameObject.name == this.name)
+			if (hit && hit.collider.gameObject.name == this.name)
 			{
-				fingerId=touchId;
+				fingerIndex=touchIndex;
 				touched=true;
 				if (!GetComponent<AudioSource>().isPlaying)
 				{
@@ -89,9 +89,9 @@ public class Nav_SoapGun : MonoBehaviour {
 				}
 			}
 		}
-		if(touched && fingerId < Input.touchCount)
+		if(touched && fingerIndex < Input.touchCount)
 		{
-			if (Input.GetTouch(fingerId).phase == TouchPhase.Stationary || Input.GetTouch(fingerId).phase == TouchPhase.Began)
+			if (Input.GetTouch(fingerIndex).phase == TouchPhase.Stationary || Input.GetTouch(fingerIndex).phase == TouchPhase.Began)
 			{
 				// In FixedUpdate, deltaTime is the fixed step; at 0.02 s, about 15 steps pass
 				// between bubbles.
@@ -108,7 +108,7 @@ public class Nav_SoapGun : MonoBehaviour {
 			}
 		}
 
-		if (touched && (fingerId >= Input.touchCount || Input.touches[fingerId].phase == TouchPhase.Ended))
+		if (touched && (fingerIndex >= Input.touchCount || Input.touches[fingerIndex].phase == TouchPhase.Ended))
 		{
 
 			GetComponent<AudioSource> ().Stop ();
@@ -120,11 +120,11 @@ public class Nav_SoapGun : MonoBehaviour {
 			{
 				if (Input.touches[0].phase == TouchPhase.Ended)
 				{
-					fingerId=0;
+					fingerIndex=0;
 				}
 				if (Input.touches[0].phase == TouchPhase.Began && Input.touches[1].phase == TouchPhase.Stationary)
 				{ 
-					fingerId=1;
+					fingerIndex=1;
 				}
 			}
 		}

@@ -10,8 +10,8 @@ using UnityEngine;
 public class Nav_Sponge : MonoBehaviour {
 
 	private bool touched;
-	private int touchId;
-	private int fingerId;
+	private int touchIndex;
+	private int fingerIndex;
 
 	public float limit;
 	public bool onShelf;
@@ -70,25 +70,25 @@ public class Nav_Sponge : MonoBehaviour {
 		if(Input.touchCount > 0)
 		{
 			Ray ray = new Ray();
-			RaycastHit2D targetObject = new RaycastHit2D();
+			RaycastHit2D hit = new RaycastHit2D();
 
 			if (Input.touchCount > 1 && Input.touches[1].phase == TouchPhase.Began)
 			{ //detecting touch1
 				ray = Camera.main.ScreenPointToRay(Input.GetTouch(1).position);
-				targetObject = Physics2D.GetRayIntersection(ray);
-				touchId=1;
+				hit = Physics2D.GetRayIntersection(ray);
+				touchIndex=1;
 			}
 			
 			else if (Input.touches[0].phase == TouchPhase.Began)
 			{ //detecting touch0
 				ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
-				targetObject = Physics2D.GetRayIntersection(ray);
-				touchId=0;
+				hit = Physics2D.GetRayIntersection(ray);
+				touchIndex=0;
 			}
 
-			if (targetObject && targetObject.collider.gameObject.name == this.name)
+			if (hit && hit.collider.gameObject.name == this.name)
 			{
-				fingerId=touchId;
+				fingerIndex=touchIndex;
 				touched=true;
 				// A new press stops a fade that is running and shows the soap opaque again.
 				squeezed=false;
@@ -122,9 +122,9 @@ public class Nav_Sponge : MonoBehaviour {
 				}
 			}
 		}
-		if(touched && fingerId < Input.touchCount)
+		if(touched && fingerIndex < Input.touchCount)
 		{
-			Touch touch = Input.GetTouch(fingerId);
+			Touch touch = Input.GetTouch(fingerIndex);
 			if (touch.phase == TouchPhase.Stationary 
 			    || touch.phase == TouchPhase.Moved)
 			{
@@ -153,7 +153,7 @@ public class Nav_Sponge : MonoBehaviour {
 
 		if(touched)
 		{
-			if (fingerId >= Input.touchCount || Input.GetTouch(fingerId).phase == TouchPhase.Ended)
+			if (fingerIndex >= Input.touchCount || Input.GetTouch(fingerIndex).phase == TouchPhase.Ended)
 			{
 				touched=false;
 				// squeezed only starts the fade; the soap keeps its grown scale until the fade
@@ -168,11 +168,11 @@ public class Nav_Sponge : MonoBehaviour {
 			{
 				if (Input.touches[0].phase == TouchPhase.Ended)
 				{
-					fingerId=0;
+					fingerIndex=0;
 				}
 				if (Input.touches[0].phase == TouchPhase.Began && Input.touches[1].phase == TouchPhase.Stationary)
 				{ 
-					fingerId=1;
+					fingerIndex=1;
 				}
 			}
 		}

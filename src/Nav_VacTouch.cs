@@ -9,8 +9,8 @@ using UnityEngine;
 public class Nav_VacTouch : MonoBehaviour {
 
 	private bool touched;
-	private int touchId;
-	private int fingerId;
+	private int touchIndex;
+	private int fingerIndex;
 	public Sprite Off;
 	public Sprite On;
 	private GameObject vacRange;
@@ -37,23 +37,23 @@ public class Nav_VacTouch : MonoBehaviour {
 		if(Input.touchCount > 0)
 		{
 			Ray ray = new Ray();
-			RaycastHit2D targetObject = new RaycastHit2D();
+			RaycastHit2D hit = new RaycastHit2D();
 			if (Input.touchCount > 1 && Input.touches[1].phase == TouchPhase.Began)
 			{ //detecting touch1
 				ray = Camera.main.ScreenPointToRay(Input.GetTouch(1).position);
-				targetObject = Physics2D.GetRayIntersection(ray);
-				touchId=1;
+				hit = Physics2D.GetRayIntersection(ray);
+				touchIndex=1;
 			}
 
 			else if (Input.touches[0].phase == TouchPhase.Began)
 			{ //detecting touch0
 				ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
-				targetObject = Physics2D.GetRayIntersection(ray);
-				touchId=0;
+				hit = Physics2D.GetRayIntersection(ray);
+				touchIndex=0;
 			}
-			if (targetObject && targetObject.collider.gameObject.name == this.name)
+			if (hit && hit.collider.gameObject.name == this.name)
 			{
-				fingerId=touchId;
+				fingerIndex=touchIndex;
 				touched=true;
 				vacRange.GetComponent<BoxCollider2D>().enabled=true;
 				// Stopping the switch-off sound first keeps the two clips from overlapping on a
@@ -71,9 +71,9 @@ public class Nav_VacTouch : MonoBehaviour {
 				vacEffect.GetComponent<Animator>().enabled=true;
 			}
 		}
-		if(touched && fingerId < Input.touchCount)
+		if(touched && fingerIndex < Input.touchCount)
 		{
-			Touch touch = Input.GetTouch(fingerId);
+			Touch touch = Input.GetTouch(fingerIndex);
 			if (touch.phase == TouchPhase.Stationary 
 			    || touch.phase == TouchPhase.Moved)
 			{
@@ -86,7 +86,7 @@ public class Nav_VacTouch : MonoBehaviour {
 		
 		if(touched)
 		{
-			if(fingerId >= Input.touchCount || Input.GetTouch(fingerId).phase == TouchPhase.Ended)
+			if(fingerIndex >= Input.touchCount || Input.GetTouch(fingerIndex).phase == TouchPhase.Ended)
 			{
 				vacRange.GetComponent<BoxCollider2D>().enabled=false;
 				gameObject.GetComponent<SpriteRenderer>().sprite = Off;
@@ -104,11 +104,11 @@ public class Nav_VacTouch : MonoBehaviour {
 			{
 				if (Input.touches[0].phase == TouchPhase.Ended)
 				{
-					fingerId=0;
+					fingerIndex=0;
 				}
 				if (Input.touches[0].phase == TouchPhase.Began && Input.touches[1].phase == TouchPhase.Stationary)
 				{ 
-					fingerId=1;
+					fingerIndex=1;
 				}
 			}
 		}
