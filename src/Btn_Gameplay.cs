@@ -10,7 +10,7 @@ public class Btn_Gameplay : MonoBehaviour
     Transform pauseMenu, UISystem, pwrUps;
     public Sprite pauseOn, replayOn;
     public Sprite goldenBone;
-    Sprite old;
+    Sprite pauseOff;
     GameObject destroyText, magnetText, doubleText;
     // Use this for initialization
     void Start()
@@ -19,7 +19,7 @@ public class Btn_Gameplay : MonoBehaviour
         UISystem = GameObject.Find("UISystem").transform;
         pwrUps = GameObject.Find("PowerUpcounter").transform;
         // Kept to restore the pause button sprite after resuming.
-        old = GameObject.Find("pause").GetComponent<SpriteRenderer>().sprite;
+        pauseOff = GameObject.Find("pause").GetComponent<SpriteRenderer>().sprite;
         destroyText = GameObject.Find("numDes");
         magnetText = GameObject.Find("numMag");
         doubleText = GameObject.Find("numDouble");
@@ -89,20 +89,20 @@ public class Btn_Gameplay : MonoBehaviour
 
         if (Input.touchCount > 0)
         {
-            Ray castPoint = new Ray();
-            RaycastHit2D hitPoint = new RaycastHit2D();
-            // Only a touch that has just begun is raycast; on other phases hitPoint stays empty
+            Ray ray = new Ray();
+            RaycastHit2D hit = new RaycastHit2D();
+            // Only a touch that has just begun is raycast; on other phases hit stays empty
             // and nothing fires.
             if (Input.touches[0].phase == TouchPhase.Began)
             {
-                castPoint = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
-                hitPoint = Physics2D.GetRayIntersection(castPoint);
+                ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+                hit = Physics2D.GetRayIntersection(ray);
 
             }
 
-            if (hitPoint)
+            if (hit)
             {
-                switch (hitPoint.collider.gameObject.name)
+                switch (hit.collider.gameObject.name)
                 {
                     case "pause":
                         // Gameplay buttons are ignored while paused, which stops a second pause or
@@ -157,8 +157,7 @@ public class Btn_Gameplay : MonoBehaviour
                                         for (int i = 0; i < bones.Length; i++)
                                         {
 
-                                            GameObject o = bones[i];
-                                            o.GetComponent<SpriteRenderer>().sprite = goldenBone;
+                                            bones[i].GetComponent<SpriteRenderer>().sprite = goldenBone;
                                         }
                                     }
 
@@ -233,7 +232,7 @@ public class Btn_Gameplay : MonoBehaviour
                         // Restore time before anything else so the game resumes from the pause
                         // menu.
                         Time.timeScale = 1;
-                        GameObject.Find("pause").GetComponent<SpriteRenderer>().sprite = old;
+                        GameObject.Find("pause").GetComponent<SpriteRenderer>().sprite = pauseOff;
                         // y = 50 moves the menu out of view; the check below restores the sprite
                         // whenever the menu is not at the camera height.
                         pauseMenu.position = new Vector3(pauseMenu.position.x, 50, pauseMenu.position.z);
@@ -250,9 +249,9 @@ public class Btn_Gameplay : MonoBehaviour
                 }
             }
         }
-        if (pauseMenu.position.y != Camera.main.transform.position.y && old != null)
+        if (pauseMenu.position.y != Camera.main.transform.position.y && pauseOff != null)
         {
-            GameObject.Find("pause").GetComponent<SpriteRenderer>().sprite = old;
+            GameObject.Find("pause").GetComponent<SpriteRenderer>().sprite = pauseOff;
         }
 
 

@@ -38,19 +38,19 @@ public class Btn_Options : MonoBehaviour
     {
         if (Input.touchCount > 0)
         {
-            Ray castPoint = new Ray();
-            RaycastHit2D hitPoint = new RaycastHit2D();
-            // Only a touch that has just begun is raycast; other phases leave hitPoint empty.
+            Ray ray = new Ray();
+            RaycastHit2D hit = new RaycastHit2D();
+            // Only a touch that has just begun is raycast; other phases leave hit empty.
             if (Input.touches[0].phase == TouchPhase.Began)
             {
-                castPoint = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
-                hitPoint = Physics2D.GetRayIntersection(castPoint);
+                ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+                hit = Physics2D.GetRayIntersection(ray);
 
             }
 
-            if (hitPoint)
+            if (hit)
             {
-                switch (hitPoint.collider.gameObject.name)
+                switch (hit.collider.gameObject.name)
                 {
                     case "playRec":
                         // Plays only when a recording exists and this object's AudioListener is
