@@ -8,8 +8,8 @@ using UnityEngine;
 /// </summary>
 public class Btn_LevelsMenu : MonoBehaviour
 {
-    string part1 = "HLevel_";
-    string part2 = "_Unlocked";
+    string levelPrefix = "HLevel_";
+    string unlockedSuffix = "_Unlocked";
     public Sprite s_3_0, s_3_1, s_3_2, s_3_3;
     public Sprite silver;
     public Sprite golden;
@@ -24,9 +24,9 @@ public class Btn_LevelsMenu : MonoBehaviour
         groupNum = num;
         Camera.main.transform.position = new Vector3(GameObject.Find("bg" + num).transform.position.x, 0, -10);
 
-        string getBadge = "Badge";
+        string badgeName = "Badge";
 
-        getBadge += num;
+        badgeName += num;
         float percent = colectedPercent(num);
         print("percent " + percent);
         // Bands: 0.9 and above golden, 0.4 to 0.9 silver, below 0.4 bronz; the result is saved for
@@ -34,21 +34,21 @@ public class Btn_LevelsMenu : MonoBehaviour
         if (percent >= 0.9f)
         {
 
-            GameObject.Find(getBadge).GetComponent<SpriteRenderer>().sprite = golden;
+            GameObject.Find(badgeName).GetComponent<SpriteRenderer>().sprite = golden;
             PlayerPrefs.SetString("Badge" + num, "golden");
-            GameObject.Find(getBadge).GetComponent<Animator>().enabled = true;
+            GameObject.Find(badgeName).GetComponent<Animator>().enabled = true;
         }
         else if (percent < 0.9f && percent >= 0.4f)
         {
-            GameObject.Find(getBadge).GetComponent<SpriteRenderer>().sprite = silver;
+            GameObject.Find(badgeName).GetComponent<SpriteRenderer>().sprite = silver;
             PlayerPrefs.SetString("Badge" + num, "silver");
-            GameObject.Find(getBadge).GetComponent<Animator>().enabled = true;
+            GameObject.Find(badgeName).GetComponent<Animator>().enabled = true;
         }
         else if (percent < 0.4f)
         {
-            GameObject.Find(getBadge).GetComponent<SpriteRenderer>().sprite = bronz;
+            GameObject.Find(badgeName).GetComponent<SpriteRenderer>().sprite = bronz;
             PlayerPrefs.SetString("Badge" + num, "bronz");
-            GameObject.Find(getBadge).GetComponent<Animator>().enabled = true;
+            GameObject.Find(badgeName).GetComponent<Animator>().enabled = true;
         }
 
     }
@@ -59,63 +59,63 @@ public class Btn_LevelsMenu : MonoBehaviour
     /// </summary>
     public float colectedPercent(int num)
     {
-        string keyget = "HLevel_";
+        string levelKey = "HLevel_";
         int sum = 0;
         switch (num)
         {
             case 1:
                 for (int i = 1; i <= 8; i++)
                 {
-                    keyget += string.Empty + i;
-                    sum += PlayerPrefs.GetInt(keyget);
+                    levelKey += string.Empty + i;
+                    sum += PlayerPrefs.GetInt(levelKey);
 
                     // Reset the prefix so the next key isn't appended to the last one.
-                    keyget = "HLevel_";
+                    levelKey = "HLevel_";
                 }
-                return (float)sum / 24f;
+                return sum / 24f;
 
             case 2:
                 for (int i = 9; i <= 20; i++)
                 {
-                    keyget += string.Empty + i;
-                    sum += PlayerPrefs.GetInt(keyget);
+                    levelKey += string.Empty + i;
+                    sum += PlayerPrefs.GetInt(levelKey);
 
 
-                    keyget = "HLevel_";
+                    levelKey = "HLevel_";
                 }
-                return (float)sum / 36f;
+                return sum / 36f;
             case 3:
                 for (int i = 21; i <= 32; i++)
                 {
-                    keyget += string.Empty + i;
-                    sum += PlayerPrefs.GetInt(keyget);
+                    levelKey += string.Empty + i;
+                    sum += PlayerPrefs.GetInt(levelKey);
 
 
-                    keyget = "HLevel_";
+                    levelKey = "HLevel_";
                 }
-                return (float)sum / 36f;
+                return sum / 36f;
 
             case 4:
                 for (int i = 33; i <= 40; i++)
                 {
-                    keyget += string.Empty + i;
-                    sum += PlayerPrefs.GetInt(keyget);
+                    levelKey += string.Empty + i;
+                    sum += PlayerPrefs.GetInt(levelKey);
 
 
-                    keyget = "HLevel_";
+                    levelKey = "HLevel_";
                 }
-                return (float)sum / 24f;
+                return sum / 24f;
 
             case 5:
                 for (int i = 41; i <= 52; i++)
                 {
-                    keyget += string.Empty + i;
-                    sum += PlayerPrefs.GetInt(keyget);
+                    levelKey += string.Empty + i;
+                    sum += PlayerPrefs.GetInt(levelKey);
 
 
-                    keyget = "HLevel_";
+                    levelKey = "HLevel_";
                 }
-                return (float)sum / 36f;
+                return sum / 36f;
 
         }
         return -1;
@@ -123,32 +123,32 @@ public class Btn_LevelsMenu : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        string getBadge = "Badge";
+        string badgeName = "Badge";
         // Badge0 through Badge5 are checked; keys with no stored value match none of the cases and
         // keep their sprite.
         for (int i = 0; i <= 5; i++)
         {
 
-            getBadge += string.Empty + i;
+            badgeName += string.Empty + i;
 
-            if (PlayerPrefs.GetString(getBadge) == "golden")
+            if (PlayerPrefs.GetString(badgeName) == "golden")
             {
-                GameObject.Find(getBadge).GetComponent<SpriteRenderer>().sprite = golden;
+                GameObject.Find(badgeName).GetComponent<SpriteRenderer>().sprite = golden;
             }
-            if (PlayerPrefs.GetString(getBadge) == "silver")
+            if (PlayerPrefs.GetString(badgeName) == "silver")
             {
-                GameObject.Find(getBadge).GetComponent<SpriteRenderer>().sprite = silver;
+                GameObject.Find(badgeName).GetComponent<SpriteRenderer>().sprite = silver;
             }
-            if (PlayerPrefs.GetString(getBadge) == "bronz")
+            if (PlayerPrefs.GetString(badgeName) == "bronz")
             {
-                GameObject.Find(getBadge).GetComponent<SpriteRenderer>().sprite = bronz;
+                GameObject.Find(badgeName).GetComponent<SpriteRenderer>().sprite = bronz;
             }
-            if (PlayerPrefs.GetString(getBadge) == "BadgeEmpty")
+            if (PlayerPrefs.GetString(badgeName) == "BadgeEmpty")
             {
-                GameObject.Find(getBadge).GetComponent<SpriteRenderer>().sprite = empty;
+                GameObject.Find(badgeName).GetComponent<SpriteRenderer>().sprite = empty;
             }
 
-            getBadge = "Badge";
+            badgeName = "Badge";
         }
 
         groupNum = 1;
@@ -161,7 +161,7 @@ public class Btn_LevelsMenu : MonoBehaviour
         for (int i = 4; i <= 52; i++)
         {
             level = GameObject.Find(string.Empty + i);
-            if (!GC_LevelManager.lvlManager.GetUnlockedLevel(part1 + i + part2))
+            if (!GC_LevelManager.lvlManager.GetUnlockedLevel(levelPrefix + i + unlockedSuffix))
             {
 
                 level.GetComponent<Renderer>().material.color = locked;
@@ -173,7 +173,7 @@ public class Btn_LevelsMenu : MonoBehaviour
         Camera.main.transform.position = new Vector3(GameObject.Find("bg1").transform.position.x, 0, -10);
         for (int i = 1; i <= 52; i++)
         {
-            if (GC_LevelManager.lvlManager.GetUnlockedLevel(part1 + i + part2))
+            if (GC_LevelManager.lvlManager.GetUnlockedLevel(levelPrefix + i + unlockedSuffix))
             {
                 // Star count 0-3 maps to the sprite of the same suffix; any other count leaves the
                 // sprite unchanged.
@@ -208,10 +208,8 @@ public class Btn_LevelsMenu : MonoBehaviour
     {
         if (Input.GetMouseButtonDown(0))
         {
-            RaycastHit2D hit = new RaycastHit2D();
-
             // A zero-direction ray hits only the collider under the cursor.
-            hit = Physics2D.Raycast(GetComponent<Camera>().ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
+            RaycastHit2D hit = Physics2D.Raycast(GetComponent<Camera>().ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
 
             if (hit)
             {
@@ -270,7 +268,7 @@ public class Btn_LevelsMenu : MonoBehaviour
                     default:
                         // Other names are treated as level numbers and select the level only if it
                         // is unlocked.
-                        if (GC_LevelManager.lvlManager.GetUnlockedLevel(part1 + hit.collider.gameObject.name + part2))
+                        if (GC_LevelManager.lvlManager.GetUnlockedLevel(levelPrefix + hit.collider.gameObject.name + unlockedSuffix))
                         {
                             GC_LevelManager.lvlManager.ActiveLevel = "HLevel_" + hit.collider.gameObject.name;
 

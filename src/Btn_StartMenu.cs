@@ -19,10 +19,9 @@ public class Btn_StartMenu : MonoBehaviour
     {
         if (Input.GetMouseButtonDown(0))
         {
-            RaycastHit2D hit = new RaycastHit2D();
             // A zero-direction ray only returns the collider under the touched world point;
             // GetComponent<Camera> requires this script to sit on the camera itself.
-            hit = Physics2D.Raycast(GetComponent<Camera>().ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
+            RaycastHit2D hit = Physics2D.Raycast(GetComponent<Camera>().ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
             if (hit)
             {
                 switch (hit.collider.gameObject.name)
