@@ -12,19 +12,19 @@ public class GC_TransitionMenu : MonoBehaviour {
     public GameObject bonePrefab;
     public Sprite greenMic;
 
-    private int finalScore, pScore;
+    private int finalScore, coins;
     private int collectedBones;
     private int pointsCounter;
     private int result;
     private int bonus;
-    private float TimeCalc;
-    private int ptsCount;
+    private float bonusTime;
+    private int bonusCounter;
     private int screenWidth;
     private int boneValue;
     private float maxDuration;
-    private bool counted, timeBool;
+    private bool counted, countingBonus;
     private int preScore;
-    private int additionalScore;
+    private int earnedCoins;
     private bool bonesDisplayed = false;
     private int fontSize;
 
@@ -46,28 +46,28 @@ public class GC_TransitionMenu : MonoBehaviour {
         // First visit seeds the wallet with 10 coins so the read below always finds a value.
         if (!PlayerPrefs.HasKey("Coins"))
         {
-            pScore = 10;
-            PlayerPrefs.SetInt("Coins", pScore);
+            coins = 10;
+            PlayerPrefs.SetInt("Coins", coins);
 
         }
-        pScore = PlayerPrefs.GetInt("Coins");
+        coins = PlayerPrefs.GetInt("Coins");
 
-        GameObject.Find("coinsTotal").GetComponent<TextMesh>().text = "" + pScore;
+        GameObject.Find("coinsTotal").GetComponent<TextMesh>().text = "" + coins;
         
         pointsCounter = 0;
-        ptsCount = 0;
+        bonusCounter = 0;
         counted = false;
-        timeBool = true;
+        countingBonus = true;
 
-        // Only a level time under 60 seconds earns a bonus; 60 or more gives TimeCalc 0 and so no
+        // Only a level time under 60 seconds earns a bonus; 60 or more gives bonusTime 0 and so no
         // bonus.
         if (maxDuration > GC_LevelManager.lvlManager.LevelTime)
-            TimeCalc = GC_LevelManager.lvlManager.LevelTime;
+            bonusTime = GC_LevelManager.lvlManager.LevelTime;
         else
-            TimeCalc = 0;
+            bonusTime = 0;
 
-        if (TimeCalc > 0)
-            bonus = (int)(Mathf.Pow(TimeCalc, -1) * 15000);
+        if (bonusTime > 0)
+            bonus = (int)(Mathf.Pow(bonusTime, -1) * 15000);
         else
             bonus = 0;
         if (!GC_LevelManager.lvlManager.DoubleActivated)
@@ -85,13 +85,13 @@ public class GC_TransitionMenu : MonoBehaviour {
             PlayerPrefs.SetInt(GC_LevelManager.lvlManager.ActiveLevel + "_Unlocked", finalScore);
             // Coins come only from beating the stored best, one per 100 points of gain, e.g. 3750
             // over 2000 gives 17 coins after integer division.
-            additionalScore = (finalScore - preScore) / 100;
+            earnedCoins = (finalScore - preScore) / 100;
         }
         else
-            additionalScore = 0;
+            earnedCoins = 0;
 
-        pScore += additionalScore;
-        PlayerPrefs.SetInt("Coins", pScore);
+        coins += earnedCoins;
+        PlayerPrefs.SetInt("Coins", coins);
 
         GameObject.Find("mic").GetComponent<Animator>().enabled = false;
 
@@ -122,8 +122,7 @@ public class GC_TransitionMenu : MonoBehaviour {
     {
         if (Input.GetMouseButtonDown(0))
         {
-            RaycastHit2D hit = new RaycastHit2D();
-            hit = Physics2D.Raycast(GetComponent<Camera>().ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
+            RaycastHit2D hit = Physics2D.Raycast(GetComponent<Camera>().ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
 
             if (hit)
             {
@@ -173,8 +172,7 @@ public class GC_TransitionMenu : MonoBehaviour {
                         break;
 
                     case "Post":
-                        string url = "http://www.facebook.com/sharer/sharer.php?u=android.game-site.example";
-                        Application.OpenURL(url);
+                        Application.OpenURL("http://www.facebook.com/sharer/sharer.php?u=android.game-site.example");
                         break;
                 }
             }
@@ -191,11 +189,11 @@ public class GC_TransitionMenu : MonoBehaviour {
                 points.GetComponent<TextMesh>().text = "" + pointsCounter;
                 result = pointsCounter;
             }
-            else if (ptsCount < bonus && timeBool)
+            else if (bonusCounter < bonus && countingBonus)
             {
-                duration.GetComponent<TextMesh>().text = "Time  " + TimeCalc.ToString("0.00") + " Sec.";
-                bonusPts.GetComponent<TextMesh>().text = "+" + ptsCount;
-                ptsCount += 50;
+                duration.GetComponent<TextMesh>().text = "Time  " + bonusTime.ToString("0.00") + " Sec.";
+                bonusPts.GetComponent<TextMesh>().text = "+" + bonusCounter;
+                bonusCounter += 50;
                 counted = true;
 
             }
@@ -203,10 +201,10 @@ public class GC_TransitionMenu : MonoBehaviour {
             else if (counted || bonus == 0)
             {
                 bonusPts.GetComponent<TextMesh>().text = "+" + bonus;
-                timeBool = false;
+                countingBonus = false;
                 result = pointsCounter + bonus;
                 points.GetComponent<TextMesh>().text = "" + finalScore;
-                GameObject.Find("coinsTotal").GetComponent<TextMesh>().text = "" + pScore;
+                GameObject.Find("coinsTotal").GetComponent<TextMesh>().text = "" + coins;
 
             }
         }
@@ -215,13 +213,13 @@ public class GC_TransitionMenu : MonoBehaviour {
     //Showing the bones that were collected after exiting the last wave
     private IEnumerator ShowBones(int nBones)
     {
-        AudioSource[] bones = GetComponents<AudioSource>();
+        AudioSource[] boneSounds = GetComponents<AudioSource>();
         yield return new WaitForSeconds(0.4f);
         for (int iBones = 0; iBones < nBones; iBones++)
         {
             // Bones are placed 3 units apart starting at x = -4.
             Instantiate(bonePrefab, new Vector2(-4 + 3 * iBones, -1.5f), Quaternion.identity);
-            bones[iBones].Play();
+            boneSounds[iBones].Play();
             yield return new WaitForSeconds(0.8f);
         }
         bonesDisplayed = true;
