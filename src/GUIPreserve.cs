@@ -5,7 +5,7 @@ public class GUIPreserve : MonoBehaviour {
 	private Vector3 m_oScale, m_nScale; //original and new scale
 	private Vector3 m_oPos, m_nPos; //original and new position
 	private Vector3 m_loadedPos;
-	private float m_currRatio;
+	private float m_refRatio;
 
 	void Start () {
 		m_loadedPos = this.transform.position;
@@ -18,7 +18,7 @@ public class GUIPreserve : MonoBehaviour {
 	/// </summary>
 	void Optimize() {
 		//calculate the ratio
-		m_currRatio = 1024f/768f;
+		m_refRatio = 1024f/768f;
 
 		//set original values
 		m_oScale = this.transform.localScale;
@@ -30,19 +30,19 @@ public class GUIPreserve : MonoBehaviour {
 		m_oScale.y *= 402f;
 		
 		//optimize the scale
-		if((float)Screen.width / (float)Screen.height < m_currRatio) {
+		if((float)Screen.width / Screen.height < m_refRatio) {
 			// On screens narrower than 4:3, width drives the scale and height follows the 536:402
 			// proportion.
-			m_nScale.x *= (float)Screen.width;
+			m_nScale.x *= Screen.width;
 			m_nScale.y = m_oScale.y*m_nScale.x/m_oScale.x;
 		} else {
-			m_nScale.y *= (float)Screen.height;
+			m_nScale.y *= Screen.height;
 			m_nScale.x = m_oScale.x*m_nScale.y/m_oScale.y;
 		}
 		
 		//calculate the new scale in regard to the original screen resolution
-		m_nScale.x /= (float)Screen.width;
-		m_nScale.y /= (float)Screen.height;
+		m_nScale.x /= Screen.width;
+		m_nScale.y /= Screen.height;
 		
 		m_oScale.x /= 536f;
 		m_oScale.y /= 402f;
