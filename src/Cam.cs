@@ -24,7 +24,7 @@ public class Cam : MonoBehaviour {
     private float swipeEndTime;
     private float swipeDeltaTime;
     /// <summary>
-    /// Viewport coordinate on both axes where the followed bubble is kept; 0.5 is the screen
+    /// Viewport coordinate on both axes where the followed object is kept; 0.5 is the screen
     /// centre.
     /// </summary>
     private float dest;
@@ -59,7 +59,7 @@ public class Cam : MonoBehaviour {
         }
         else if (puppy) {
             point = GetComponent<Camera>().WorldToViewportPoint(puppy.transform.position);
-            Vector3 delta = puppy.transform.position - GetComponent<Camera>().ViewportToWorldPoint(new Vector3(0.5f, 0.5f, point.z));
+            Vector3 delta = puppy.transform.position - GetComponent<Camera>().ViewportToWorldPoint(new Vector3(dest, dest, point.z));
             Vector3 destination = transform.position + delta;
             destination.y = transform.position.y;
             transform.position = Vector3.SmoothDamp(transform.position, destination, ref velocity, dampTime);
@@ -71,7 +71,7 @@ public class Cam : MonoBehaviour {
             }
             else {
                 point = GetComponent<Camera>().WorldToViewportPoint(Vector2.zero);
-                Vector3 delta = -GetComponent<Camera>().ViewportToWorldPoint(new Vector3(0.5f, 0.5f, point.z));
+                Vector3 delta = -GetComponent<Camera>().ViewportToWorldPoint(new Vector3(dest, dest, point.z));
                 Vector3 destination = transform.position + delta;
                 destination.y = transform.position.y;
                 transform.position = Vector3.SmoothDamp(transform.position, destination, ref velocity, dampTime);
