@@ -27,19 +27,15 @@ public class ExtraBubble : MonoBehaviour{
         // A new second finger takes priority, so a tap made while another finger is held down
         // still counts; otherwise the first finger is checked.
         if (Input.touchCount > 1 && Input.touches[1].phase == TouchPhase.Began) {
-            var camera = Camera.main;
-            var touchPos = Input.GetTouch(1);
-            ray = camera.ScreenPointToRay(touchPos.position);
+            ray = Camera.main.ScreenPointToRay(Input.GetTouch(1).position);
             hit = Physics2D.GetRayIntersection(ray);
         } else if (Input.touches[0].phase == TouchPhase.Began) {
-            var camera = Camera.main;
-            var touchPos = Input.GetTouch(0);
-            ray = camera.ScreenPointToRay(touchPos.position);
+            ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
             hit = Physics2D.GetRayIntersection(ray);
         }
         if (hit && hit.collider.gameObject.name == gameObject.name) {
-            GameObject other = Instantiate(EmptyBubblePrefab, new Vector2(transform.position.x + 1, transform.position.y + 0.5f), Quaternion.identity) as GameObject;
-            other.GetComponent<Rigidbody2D>().velocity = initVelocity;
+            GameObject bubble = Instantiate(EmptyBubblePrefab, new Vector2(transform.position.x + 1, transform.position.y + 0.5f), Quaternion.identity) as GameObject;
+            bubble.GetComponent<Rigidbody2D>().velocity = initVelocity;
         }
     }
 }

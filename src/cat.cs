@@ -29,8 +29,6 @@ public class cat : MonoBehaviour {
 
         if (other.gameObject.tag == "Bubble") {
             onGround = false;
-            // get distance bewteen objects
-            float distance = other.gameObject.transform.position.x - gameObject.transform.position.x;
             GetComponent<Rigidbody2D>().velocity = Vector2.up * vUp + Vector2.right * vRight;
             GetComponent<SpriteRenderer>().sprite = jumping;
             GetComponent<Animator>().enabled = false;

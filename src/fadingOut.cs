@@ -42,7 +42,7 @@ public class fadingOut : MonoBehaviour {
         spriteRenderer = GetComponent<SpriteRenderer>();
         spriteRenderer.enabled = true;
         fadeWork = true;
-        StartCoroutine(reply(time));
+        StartCoroutine(replay(time));
     }
     void Update()
     {
@@ -66,7 +66,7 @@ public class fadingOut : MonoBehaviour {
     /// <summary>
     /// Restarts the level once the flash time has elapsed.
     /// </summary>
-    IEnumerator reply(float waitTime)
+    IEnumerator replay(float waitTime)
     {
         yield return new WaitForSeconds(waitTime);
         GC_LevelManager.lvlManager.ReplayLevel();
