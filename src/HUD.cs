@@ -3,13 +3,13 @@ using UnityEngine;
 public class HUD : MonoBehaviour {
 
 	// Use this for initialization
-	GameObject pausePos;
+	GameObject pauseButton;
 	public Sprite collectedBone;
 	float hudBones =0;
 	public GameObject[] emptyBones;
 	int nCollectedBones=0;
 	void Start () {
-		pausePos = GameObject.Find("pause");
+		pauseButton = GameObject.Find("pause");
 	}
 	
 	// Update is called once per frame
